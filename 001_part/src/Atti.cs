@@ -1,0 +1,34 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+[Serializable]
+public class Atti : MonoBehaviour
+{
+    public Atti()
+    {
+    }
+
+    public virtual void Start()
+    {
+    }
+
+    public virtual void Update()
+    {
+        // Copies the source pitch, then puts the source roll (z) into this object's yaw (y), so
+        // the display turns as the source rolls.
+        float x = Phantom_Atti.eulerAngles.x;
+        Vector3 eulerAngles = transform.eulerAngles;
+        eulerAngles.x = x;
+        transform.eulerAngles = eulerAngles;
+        float num = Phantom_Atti.eulerAngles.z;
+        eulerAngles = transform.eulerAngles;
+        eulerAngles.y = num;
+        transform.eulerAngles = eulerAngles;
+    }
+
+    public virtual void Main()
+    {
+    }
+
+    public Transform Phantom_Atti;
+}

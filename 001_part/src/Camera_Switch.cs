@@ -1,0 +1,61 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+[Serializable]
+public class Camera_Switch : MonoBehaviour
+{
+    public Camera_Switch()
+    {
+    }
+
+    public virtual void Start()
+    {
+        GUI_Size();
+    }
+
+    public virtual void LateUpdate()
+    {
+        GUI_Size();
+    }
+
+    public virtual void GUI_Size()
+    {
+        // Pixel width is Screen.width / (5 + 0.5 × size_value); at 1000 wide and size_value 0 that
+        // is 200 pixels.
+        pixel_width = (int)((float)Screen.width / (5f + ((Size_Value)GUI_size_value.GetComponent(typeof(Size_Value))).size_value * 0.5f));
+        // Puts the top edge at 0.9 of the screen height; the offset uses the fraction of screen
+        // width, so it matches the view height only on a square screen.
+        float num = 0.9f - (float)pixel_width / UnityBuiltins.parseFloat(Screen.width);
+        Rect rect = ((Component)transform).camera.rect;
+        rect.y = num;
+        ((Component)transform).camera.rect = rect;
+        // Only the right-hand view is moved to the right edge; a left one keeps the x set in the
+        // editor.
+        if (is_switch_cam_right)
+        {
+            float num2 = 1f - (float)pixel_width / UnityBuiltins.parseFloat(Screen.width);
+            rect = ((Component)transform).camera.rect;
+            rect.x = num2;
+            ((Component)transform).camera.rect = rect;
+        }
+        float num3 = (float)pixel_width / UnityBuiltins.parseFloat(Screen.width);
+        rect = ((Component)transform).camera.rect;
+        rect.width = num3;
+        ((Component)transform).camera.rect = rect;
+        // Same pixels over screen height, giving a square view.
+        float num4 = (float)pixel_width / UnityBuiltins.parseFloat(Screen.height);
+        rect = ((Component)transform).camera.rect;
+        rect.height = num4;
+        ((Component)transform).camera.rect = rect;
+    }
+
+    public virtual void Main()
+    {
+    }
+
+    public bool is_switch_cam_right;
+
+    int pixel_width;
+
+    public Transform GUI_size_value;
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityScript.Lang;
+
+[System.Serializable]
+public enum ConstraintAxis
+{
+	X,
+	Y,
+	Z
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityScript.Lang;
+
+[System.Serializable]
+public enum ControlState
+{
+	WaitingForFirstTouch,
+	WaitingForSecondTouch,
+	MovingCharacter,
+	WaitingForMovement,
+	ZoomingCamera,
+	RotatingCamera,
+	WaitingForNoFingers
+}

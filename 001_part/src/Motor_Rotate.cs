@@ -1,0 +1,25 @@
+[System.Serializable]
+public class Motor_Rotate : UnityEngine.MonoBehaviour
+{
+    public UnityEngine.Transform prop_correspondent;
+    public Motor_Rotate()
+    {
+    }
+    public virtual void Start()
+    {
+    }
+    public virtual void Update()
+    {
+        float prop_z;
+        prop_z = prop_correspondent.localEulerAngles.z;
+        UnityEngine.Vector3 _local_pos;
+        _local_pos = this.transform.localEulerAngles;
+        // Only the z angle is copied, so this part spins with its propeller while keeping its own
+        // x and y.
+        _local_pos.z = prop_z;
+        this.transform.localEulerAngles = _local_pos;
+    }
+    public virtual void Main()
+    {
+    }
+}

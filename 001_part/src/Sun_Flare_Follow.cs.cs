@@ -1,0 +1,39 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Sun_Flare_Follow : MonoBehaviour {
+
+	public Transform quad;
+	
+	public virtual void  Start (){}
+
+
+	
+	/// <summary>
+	/// Follows quad on every frame, holding the flare 40 units above it and 100 units ahead on z;
+	/// each axis is copied separately.
+	/// </summary>
+	public virtual void  Update (){
+			
+			//buildng seperate vector strings is necessary for objects that are out of left-handed 
+			//rotational sycn... otherwise problems will be cause in making this object look like its
+			//part of the main group
+
+		float T_L = quad.position.x;												
+		Vector3 T_LL = transform.position;
+		T_LL.x = T_L;
+		transform.position = T_LL;	
+				
+				float T_R = quad.position.y +40;											
+				Vector3 T_RR = transform.position;
+				T_RR.y = T_R;
+				transform.position = T_RR;
+		
+				float T_U = quad.position.z +100;										
+				Vector3 T_UU = transform.position;
+				T_UU.z = T_U;
+				transform.position = T_UU;
+				
+					}
+	public virtual void  Main (){}
+}
