@@ -687,6 +687,9 @@ public class Solo_Behavior : MonoBehaviour {
 		home_value = home_loc_point.position;
 		home_value.y = home_value_y;
 		home_loc_point.position = home_value;
+		// Home turns to face the craft: return-home steers by its heading.
+		Vector3 home_to_craft = transform.position - home_loc_point.position;
+		home_loc_point.eulerAngles = new Vector3(0, Mathf.Atan2(home_to_craft.x, home_to_craft.z) * Mathf.Rad2Deg, 0);
 		
 		if(sm_mode != 4)
 		{
@@ -765,6 +768,40 @@ public class Solo_Behavior : MonoBehaviour {
 				 }
 			 }else{
 				 button_Loiter_once = false;
+			 }
+		}
+		
+
+		// A presses in the air: the first turns cable cam on, the next two set its end points and
+		// start flying the line (sm_mode 7).
+		if(artoo_controller.GetComponent<BtnReceiver>().button_name == "A")
+		{
+			  if(artoo_controller.GetComponent<BtnReceiver>().event_name == "Press")
+			  {
+				 if(button_A_once == false)
+				 {
+					 button_A_once = true;
+					 if(on_ground == false && CSC_on == true)
+					 {
+						 if(Cable_cam_mode == false)
+						 {
+							 Cable_cam_mode = true;
+							 Cable_Cam_Pos_1_set = false;
+							 Cable_Cam_Pos_2_set = false;
+						 }else if(Cable_Cam_Pos_1_set == false)
+						 {
+							 Cable_Cam_Pos_1.position = transform.position;
+							 Cable_Cam_Pos_1_set = true;
+						 }else if(Cable_Cam_Pos_2_set == false)
+						 {
+							 Cable_Cam_Pos_2.position = transform.position;
+							 Cable_Cam_Pos_2_set = true;
+							 sm_mode = 7;
+						 }
+					 }
+				 }
+			 }else{
+				 button_A_once = false;
 			 }
 		}
 		

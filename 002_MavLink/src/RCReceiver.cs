@@ -120,7 +120,16 @@ public class RCReceiver : MonoBehaviour
         IPEndPoint wantedIpEndPoint = (IPEndPoint)((UdpState)ar.AsyncState).e;
         IPEndPoint receivedIpEndPoint = new IPEndPoint(IPAddress.Any, 0);
         // EndReceive fills receivedIpEndPoint with the actual sender.
-        Byte[] dataBytes = c.EndReceive(ar, ref receivedIpEndPoint);
+        Byte[] dataBytes;
+        try
+        {
+            dataBytes = c.EndReceive(ar, ref receivedIpEndPoint);
+        }
+        catch (ObjectDisposedException)
+        {
+            // OnDestroy closed the client: the pending receive ends here.
+            return;
+        }
 
         bool isRightHost = (wantedIpEndPoint.Address.Equals(receivedIpEndPoint.Address)) || (wantedIpEndPoint.Address.Equals(IPAddress.Any));
         bool isRightPort = (wantedIpEndPoint.Port == receivedIpEndPoint.Port) || (wantedIpEndPoint.Port == 0);
