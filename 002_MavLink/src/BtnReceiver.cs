@@ -93,9 +93,10 @@ public class BtnReceiver : MonoBehaviour
         {
             dataBytes = c.EndReceive(ar, ref receivedIpEndPoint);
         }
-        catch (ObjectDisposedException)
+        catch (Exception e)
         {
             // OnDestroy closed the client: the pending receive ends here.
+            log("UDP Exception - " + e.Message);
             return;
         }
 

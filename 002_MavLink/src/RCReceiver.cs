@@ -125,9 +125,10 @@ public class RCReceiver : MonoBehaviour
         {
             dataBytes = c.EndReceive(ar, ref receivedIpEndPoint);
         }
-        catch (ObjectDisposedException)
+        catch (Exception e)
         {
             // OnDestroy closed the client: the pending receive ends here.
+            log("UDP Exception - " + e.Message);
             return;
         }
 
