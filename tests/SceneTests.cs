@@ -88,7 +88,7 @@ public class SceneTests
         for (int i = 0; i < 100; i++)
         {
             Player.Step();
-            if (Find("HUD").GetComponent<New_UI_Disply>() != null && GameObject.Find("Fly_Button") != null != shown)
+            if ((GameObject.Find("Fly_Button") != null) != shown)
             {
                 shown = !shown;
                 changes++;

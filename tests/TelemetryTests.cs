@@ -54,7 +54,7 @@ public class TelemetryTests
             Assert.Equal(m.id, frame[5]);
             Assert.Equal(Checksum(frame, m.crc_extra), BitConverter.ToUInt16(frame, frame.Length - 2));
         }
-        // SYS_STATUS: battery_remaining is the last payload byte; GPS_RAW_INT starts with the u64 time.
+        // SYS_STATUS: battery_remaining is the last payload byte.
         Assert.Equal(50, mav.Send(new MavlinkPacket { Message = RCSend.getSysStatus(50) })[36]);
     }
 
