@@ -50,6 +50,9 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
+        /// <summary>The components of type T on every active object.</summary>
+        internal static List<T> Active<T>() { return all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList(); }
+
         public static GameObject Find(string name) { return all.FirstOrDefault(g => g.name == name && g.activeInHierarchy); }
     }
 

@@ -67,19 +67,14 @@ namespace UnityEngine
 
     public static class Physics
     {
-        static IEnumerable<T> Active<T>()
-        {
-            return GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
-        }
-
         /// <summary>Moves every body; one that falls inside a box is set on its top face and stopped.</summary>
         internal static void Step(float dt)
         {
-            foreach (Rigidbody body in Active<Rigidbody>())
+            foreach (Rigidbody body in GameObject.Active<Rigidbody>())
             {
                 body.Step(dt);
                 var touching = new HashSet<Collider>();
-                foreach (Collider box in Active<Collider>().Where(c => c.gameObject != body.gameObject))
+                foreach (Collider box in GameObject.Active<Collider>().Where(c => c.gameObject != body.gameObject))
                 {
                     Vector3 p = body.position, min = box.min, max = box.max;
                     if (p.x > min.x && p.x < max.x && p.y > min.y && p.y < max.y && p.z > min.z && p.z < max.z)
@@ -107,7 +102,7 @@ namespace UnityEngine
             hitInfo = default(RaycastHit);
             hitInfo.distance = float.MaxValue;
             Vector3 d = direction / direction.magnitude;
-            foreach (Collider box in Active<Collider>().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0))
+            foreach (Collider box in GameObject.Active<Collider>().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0))
             {
                 float near = 0, far = maxDistance;
                 float[] o = { origin.x, origin.y, origin.z }, dir = { d.x, d.y, d.z };

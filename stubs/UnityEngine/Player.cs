@@ -181,7 +181,7 @@ namespace UnityEngine
             }
             else
             {
-                foreach (Component c in GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components).ToList())
+                foreach (Component c in GameObject.Active<Component>())
                 {
                     MethodInfo m = c.GetType().GetMethod(w[0], BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
                     if (m != null)
@@ -221,7 +221,7 @@ namespace UnityEngine
 
         static List<MonoBehaviour> Behaviours()
         {
-            return GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
+            return GameObject.Active<MonoBehaviour>().Where(b => b.enabled).ToList();
         }
 
         static void Broadcast(string callback)
@@ -255,8 +255,7 @@ namespace UnityEngine
             if (Time.time < last_print_time + 1)
                 return;
             last_print_time = Time.time;
-            string line = string.Join(" | ", GameObject.all.Where(g => g.activeInHierarchy)
-                .SelectMany(g => g.components.OfType<UI.Text>())
+            string line = string.Join(" | ", GameObject.Active<UI.Text>()
                 .Where(t => !string.IsNullOrWhiteSpace(t.text))
                 .Select(t => t.gameObject.name + ": " + string.Join(" ", t.text.Split('\n').Select(s => s.Trim()).Where(s => s != ""))));
             if (line != last_print)
