@@ -34,12 +34,11 @@ public static class Program
         Obj("Controller_Camera_Model", model, 0, 0.1f, 0.1f, typeof(Artoo_Camera_Stick_Move));
 
         // The drone.
-        GameObject drone = Obj("Solo", null, 0, 0, 0, typeof(Rigidbody), typeof(Solo_Behavior), typeof(RCSend), typeof(Logger), typeof(wind), typeof(Water_quad_bounce), typeof(MavlinkData));
+        GameObject drone = Obj("Solo", null, 0, 0, 0, typeof(Rigidbody), typeof(Solo_Behavior), typeof(RCSend), typeof(Logger), typeof(wind), typeof(Water_quad_bounce));
         Rigidbody body = drone.GetComponent<Rigidbody>();
         body.mass = 0.35f;
         body.inertiaTensor = new Vector3(0.01f, 0.01f, 0.01f);
         drone.GetComponent<RCSend>().Ip = "127.0.0.1";
-        drone.GetComponent<RCSend>().port = 14550;
         drone.GetComponent<wind>().wind_force = 0.02f;
         Transform[] props = new Transform[4];
         float[] corner_x = { -0.2f, 0.2f, -0.2f, 0.2f }, corner_z = { 0.2f, 0.2f, -0.2f, -0.2f };

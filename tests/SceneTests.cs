@@ -246,6 +246,10 @@ public class SceneTests
     [Fact]
     public void Gimbal_and_controller_models_follow_their_channels_and_props_and_motors_spin()
     {
+        Sim.Load();
+        Player.Step();
+        // The rotor sound's pitch follows the motor's torque: none while the motors are off.
+        Assert.Equal(0, Find("Prop_Front_Left").audio.pitch);
         Sim.TakeOff();
         Sim.Sticks.channel_5 = "2000";
         Sim.Sticks.channel_7 = "1000";
@@ -261,7 +265,9 @@ public class SceneTests
         Assert.NotEqual(before, Find("Prop_Front_Left").localEulerAngles.z);
         // The motor copies its prop in Update, before the prop turns in LateUpdate.
         Assert.Equal(before, Find("Motor_Front_Left").localEulerAngles.z, 2);
-        Assert.True(Find("Prop_Front_Left").audio.pitch > 0);
+        Solo_Behavior solo = Sim.Solo;
+        Assert.True(solo.motor_torque_front_left > 0);
+        Assert.Equal(solo.motor_torque_front_left * solo.pitch_multiplier / (solo.torque_multiplier * 10), Find("Prop_Front_Left").audio.pitch, 4);
     }
 
     [Fact]
