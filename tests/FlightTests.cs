@@ -92,6 +92,15 @@ public class FlightTests
         Sim.Run(0.2f);
         Assert.False(Sim.Solo.brake);
         Assert.DoesNotContain("BRAKE", Warning);
+
+        // A brake while climbing stops the climb too.
+        Sim.Button("Loiter", "Release");
+        Sim.Sticks.channel_0 = "2000";
+        Sim.Run(1);
+        Sim.Button("Loiter", "Press");
+        float braked_at = Sim.Drone.position.y;
+        Sim.Run(1.4f);
+        Assert.True(Sim.Drone.position.y < braked_at + 1);
     }
 
     [Fact]
@@ -163,6 +172,7 @@ public class FlightTests
         Sim.Button("A", "Press");
         Assert.Equal(7, Sim.Solo.sm_mode);
         Assert.True(Sim.Solo.Cable_Cam_Pos_2_set);
+        Assert.Equal("Cable Cam Set", Sim.Text("Cable_Cam_Text"));
         float from_first = Horizontal(Sim.Drone.position, first);
         Assert.True(from_first > 5);
 

@@ -38,14 +38,20 @@ public class LinkTests
         return d;
     }
 
-    /// <summary>The receivers on one object, bound to any free port so that any source is taken.</summary>
+    static int FreePort()
+    {
+        using (var u = new UdpClient(0))
+            return ((IPEndPoint)u.Client.LocalEndPoint).Port;
+    }
+
+    /// <summary>The receivers on one object, each on a port of its own; the test sends from any port.</summary>
     static GameObject Link()
     {
         Player.Start(() =>
         {
             GameObject g = new GameObject("Controller_Link", typeof(RCReceiver), typeof(BtnReceiver), typeof(ConnectionStatus), typeof(Logger));
-            g.GetComponent<RCReceiver>().port = 0;
-            g.GetComponent<BtnReceiver>().port = 0;
+            g.GetComponent<RCReceiver>().port = FreePort();
+            g.GetComponent<BtnReceiver>().port = FreePort();
         });
         Player.Step();
         return GameObject.Find("Controller_Link");

@@ -107,6 +107,18 @@ public class SceneTests
         Assert.StartsWith("Use left stick", Sim.Text("Tutorial"));
         Assert.True(GameObject.Find("Arrow_RU").activeSelf);
         Assert.Null(GameObject.Find("Fly_Button"));
+
+        // Past 20 m from the controller: stage 9; past 35 m, however late: the gimbal step, which
+        // waits its own 10 s, also with no gimbal reading yet.
+        Sim.Drone.position = new Vector3(0, Sim.Drone.position.y, 25);
+        Sim.Run(11);
+        Assert.Equal(9, Sim.Solo.tutorial_mode);
+        Sim.Sticks.channel_5 = string.Empty;
+        Sim.Drone.position = new Vector3(0, Sim.Drone.position.y, 40);
+        Sim.Run(9);
+        Assert.Equal(10, Sim.Solo.tutorial_mode);
+        Sim.Run(2);
+        Assert.Equal(15, Sim.Solo.tutorial_mode);
     }
 
     [Fact]
@@ -207,13 +219,15 @@ public class SceneTests
     public void Camera_viewports_follow_the_size_value_and_the_near_clip_follows_height()
     {
         Sim.Load();
+        // A second view set one step to the left keeps its step.
+        Find("Artoo_Camera").GetComponent<Artoo_Camera>().offset_move = 2;
         Player.Step();
         float size = 2, w = Screen.width, h = Screen.height;
         Rect artoo = Find("Artoo_Camera").camera.rect;
         int pixels = (int)(w / (4 + size * 0.15f));
         Assert.Equal(pixels / w, artoo.width, 5);
         Assert.Equal(pixels / h, artoo.height, 5);
-        Assert.Equal(1 - (artoo.width + 0.02f), artoo.x, 5);
+        Assert.Equal(1 - (artoo.width + 0.02f) * 2, artoo.x, 5);
         Rect zoom = Find("Zoom_Camera").camera.rect;
         Assert.Equal(1 / (7 + size * 0.5f), zoom.width, 5);
         Assert.Equal(1 - zoom.height, zoom.y, 5);
@@ -221,14 +235,14 @@ public class SceneTests
         Assert.Equal(0.78f - 1 / (10 + size * 0.5f), menu.x, 5);
         Rect sw = Find("Switch_Camera").camera.rect;
         pixels = (int)(w / (5 + size * 0.5f));
-        Assert.Equal(0.9f - pixels / w, sw.y, 5);
+        Assert.Equal(0.9f - pixels / h, sw.y, 5);
         Assert.Equal(1 - pixels / w, sw.x, 5);
         Rect corner = Find("Corner_Camera").camera.rect;
         Assert.Equal(1 / (3 + size * 0.5f), corner.height, 5);
         Assert.Equal(1 - corner.width, corner.x, 5);
         Rect text = Find("Text_Camera").camera.rect;
         pixels = (int)(w / (3.75f + size * 0.25f));
-        Assert.Equal(1 - pixels / h / 2, text.y, 5);
+        Assert.Equal(1 - pixels / h, text.y, 5);
         Rect radar = Find("Radar_Camera").camera.rect;
         pixels = (int)(w / (2.5f + size * 0.15f));
         Assert.Equal(0.5f - pixels / w / 2, radar.x, 5);

@@ -11,7 +11,6 @@ public class Artoo_Camera : MonoBehaviour
 
     public virtual void Start()
     {
-        offset_move = 1f;
         GUI_Size();
     }
 

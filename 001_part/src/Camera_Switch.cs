@@ -23,9 +23,8 @@ public class Camera_Switch : MonoBehaviour
         // Pixel width is Screen.width / (5 + 0.5 × size_value); at 1000 wide and size_value 0 that
         // is 200 pixels.
         pixel_width = (int)((float)Screen.width / (5f + ((Size_Value)GUI_size_value.GetComponent(typeof(Size_Value))).size_value * 0.5f));
-        // Puts the top edge at 0.9 of the screen height; the offset uses the fraction of screen
-        // width, so it matches the view height only on a square screen.
-        float num = 0.9f - (float)pixel_width / UnityBuiltins.parseFloat(Screen.width);
+        // Puts the top edge at 0.9 of the screen height.
+        float num = 0.9f - (float)pixel_width / UnityBuiltins.parseFloat(Screen.height);
         Rect rect = ((Component)transform).camera.rect;
         rect.y = num;
         ((Component)transform).camera.rect = rect;

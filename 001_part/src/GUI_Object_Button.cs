@@ -94,12 +94,11 @@ public class GUI_Object_Button : MonoBehaviour
                         }
                         execute_touch(hitInfo.collider.gameObject.name);
                     }
-                    // Clears the drag when a touch ends or is cancelled, but only if that touch's
-                    // ray still hits a collider.
-                    if ((Input.touches[num].phase == TouchPhase.Ended) || (Input.touches[num].phase == TouchPhase.Canceled))
-                    {
-                        touch_started = false;
-                    }
+                }
+                // Clears the drag when a touch ends or is cancelled, wherever it lifts off.
+                if ((Input.touches[num].phase == TouchPhase.Ended) || (Input.touches[num].phase == TouchPhase.Canceled))
+                {
+                    touch_started = false;
                 }
             }
         }

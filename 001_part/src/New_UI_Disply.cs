@@ -285,7 +285,7 @@ public class New_UI_Disply : MonoBehaviour {
 			range_wifi[4].gameObject.SetActive(false);
 			range_wifi[5].gameObject.SetActive(false);
 			range_wifi[6].gameObject.SetActive(true);
-		}else if(wifi_range_dist > 80 && wifi_range_dist < 160){
+		}else if(wifi_range_dist >= 80 && wifi_range_dist < 160){
 			range_wifi[0].gameObject.SetActive(false);
 			range_wifi[1].gameObject.SetActive(false);
 			range_wifi[2].gameObject.SetActive(false);
@@ -293,7 +293,7 @@ public class New_UI_Disply : MonoBehaviour {
 			range_wifi[4].gameObject.SetActive(false);
 			range_wifi[5].gameObject.SetActive(true);
 			range_wifi[6].gameObject.SetActive(false);
-		}else if(wifi_range_dist > 160 && wifi_range_dist < 240){
+		}else if(wifi_range_dist >= 160 && wifi_range_dist < 240){
 			range_wifi[0].gameObject.SetActive(false);
 			range_wifi[1].gameObject.SetActive(false);
 			range_wifi[2].gameObject.SetActive(false);
@@ -301,7 +301,7 @@ public class New_UI_Disply : MonoBehaviour {
 			range_wifi[4].gameObject.SetActive(true);
 			range_wifi[5].gameObject.SetActive(false);
 			range_wifi[6].gameObject.SetActive(false);
-		}else if(wifi_range_dist > 240 && wifi_range_dist < 320){
+		}else if(wifi_range_dist >= 240 && wifi_range_dist < 320){
 			range_wifi[0].gameObject.SetActive(false);
 			range_wifi[1].gameObject.SetActive(false);
 			range_wifi[2].gameObject.SetActive(false);
@@ -309,7 +309,7 @@ public class New_UI_Disply : MonoBehaviour {
 			range_wifi[4].gameObject.SetActive(false);
 			range_wifi[5].gameObject.SetActive(false);
 			range_wifi[6].gameObject.SetActive(false);
-		}else if(wifi_range_dist > 320 && wifi_range_dist < 400){
+		}else if(wifi_range_dist >= 320 && wifi_range_dist < 400){
 			range_wifi[0].gameObject.SetActive(false);
 			range_wifi[1].gameObject.SetActive(false);
 			range_wifi[2].gameObject.SetActive(true);
@@ -317,7 +317,7 @@ public class New_UI_Disply : MonoBehaviour {
 			range_wifi[4].gameObject.SetActive(false);
 			range_wifi[5].gameObject.SetActive(false);
 			range_wifi[6].gameObject.SetActive(false);
-		}else if(wifi_range_dist > 400 && wifi_range_dist < 480){
+		}else if(wifi_range_dist >= 400 && wifi_range_dist < 480){
 			range_wifi[0].gameObject.SetActive(false);
 			range_wifi[1].gameObject.SetActive(true);
 			range_wifi[2].gameObject.SetActive(false);
@@ -391,11 +391,11 @@ public class New_UI_Disply : MonoBehaviour {
 		}else if(Solo_Vehicle.GetComponent<Solo_Behavior>().Cable_cam_mode && Solo_Vehicle.GetComponent<Solo_Behavior>().Cable_Cam_Pos_1_set && Solo_Vehicle.GetComponent<Solo_Behavior>().Cable_Cam_Pos_2_set){
 
 			Cable_Cam_GUI.gameObject.SetActive(true);
-			// This uses the same time_once latch as the first-position branch. It is cleared only
-			// when cable cam mode is left.
-			if(time_once == false){
+			// The first-position branch left time_once set: this restamps once for the second
+			// position and clears it. Leaving cable cam mode clears it too.
+			if(time_once == true){
 				pos_set_time = Time.time;
-				time_once = true;
+				time_once = false;
 			}
 			if(Time.time < pos_set_time+3){
 				((Text)(Cable_Cam_Text_Number.gameObject.GetComponent(typeof(Text)))).text = "2";

@@ -332,9 +332,9 @@ public class Solo_Behavior : MonoBehaviour {
         // Remaining battery percent is 100 - Energy_used/18. At Energy_used = 1800 the level is
         // reloaded, which corresponds to 0 percent.
         rcSend.sysStatus = RCSend.getSysStatus((sbyte) (100 - Energy_used / 18));
-        // The last argument maps throttle -1..+1 to -50..+50. The source is the raw stick value
-        // taken before the altitude cap and the dead zone.
-        rcSend.vfrHud = RCSend.getVFRHud(hor_vel, this.transform.position.y, GetComponent<Rigidbody>().velocity.y, hor_vel, (short) yaw, (ushort) (joyy_in_throttle / 2 * 100));
+        // The last argument maps throttle 0..+1 to 0..50; descent reads as 0. The source is the raw
+        // stick value taken before the altitude cap and the dead zone.
+        rcSend.vfrHud = RCSend.getVFRHud(hor_vel, this.transform.position.y, GetComponent<Rigidbody>().velocity.y, hor_vel, (short) yaw, (ushort) Math.Max(0, joyy_in_throttle / 2 * 100));
         rcSend.EKFrep = RCSend.getEKFRep(528, 0.4f, 0.4f, 0, 0, 0);
         rcSend.missionItem = RCSend.getmissionItem(0, 16, 1, 0, 0, 0, 0, 0, 0, 1, 1, (40.69062f + home_loc_point.transform.position.z / 111030f), (-(74.04555f - home_loc_point.transform.position.x / 85390f)), 0);
         rcSend.globalPositionInt = RCSend.getGlobalPositionInt((int) (transform.position.y * 1000), (ushort) transform.eulerAngles.y, (int)((40.69062f + this.transform.position.z / 111030f) * (float)Math.Pow(10, 7)), (int)(-(74.04555f - transform.position.x / 85390f) * (float)Math.Pow(10, 7)), (int) (transform.position.y * 1000), (uint)(Time.time * 1000), (short)(GetComponent<Rigidbody>().velocity.z * 100), (short) (GetComponent<Rigidbody>().velocity.x * 100), (short) (GetComponent<Rigidbody>().velocity.y * 100));
@@ -509,25 +509,24 @@ public class Solo_Behavior : MonoBehaviour {
 		 if(tutorial_mode == 9 && controller_distance > 35)
 		 {
 			tutorial_mode = 10;
-			// channel_5 is parsed with int.Parse and has no empty-string fallback, so an empty or
-			// non-numeric value throws here.
-			gimbal_position = int.Parse(artoo_controller.GetComponent<RCReceiver>().channel_5);
+			Tut_Wait_Time = Time.time;
+			// An empty channel_5 (no data yet) reads as the centre, 1500, as the sticks do.
+			gimbal_position = int.Parse(artoo_controller.GetComponent<RCReceiver>().channel_5 != string.Empty ? artoo_controller.GetComponent<RCReceiver>().channel_5 : "1500");
 		}
 		
 		if(tutorial_mode == 10)
 		{
 		   // Moving the gimbal channel by more than 200 from the value captured at stage 10 counts
 		   // as the gimbal step being done.
-		   if(gimbal_position > int.Parse(artoo_controller.GetComponent<RCReceiver>().channel_5)+200 ||
-		     gimbal_position < int.Parse(artoo_controller.GetComponent<RCReceiver>().channel_5)-200)
+		   if(gimbal_position > int.Parse(artoo_controller.GetComponent<RCReceiver>().channel_5 != string.Empty ? artoo_controller.GetComponent<RCReceiver>().channel_5 : "1500")+200 ||
+		     gimbal_position < int.Parse(artoo_controller.GetComponent<RCReceiver>().channel_5 != string.Empty ? artoo_controller.GetComponent<RCReceiver>().channel_5 : "1500")-200)
 		   {
 			    tutorial_mode = 11;
 		        Tut_Wait_Time = Time.time;
 		   }
 		}
 		
-		// Stages 10 and 12 give up after 10 s and skip to 15. The timer is the one stamped on
-		// entry to stage 9's predecessor.
+		// Stages 10 and 12 give up after 10 s and skip to 15, timed from their own entry.
 		if(tutorial_mode == 10 && Time.time > Tut_Wait_Time + 10)
 		{
 			 tutorial_mode = 15;
@@ -606,14 +605,16 @@ public class Solo_Behavior : MonoBehaviour {
 			CSC_on = false;
 		}
 		
-		// While braking, all four sticks read as zero. The in_* values are not reassigned here, so
-		// they keep their last values until the GPS branch below overwrites them.
+		// While braking, all four sticks read as zero, and so do the throttle and yaw in use.
+		// in_pitch and in_roll are set by the GPS branch below.
 		if(brake == true)
 		{
 			joyy_in_throttle = 0;
 			joy_in_pitch = 0;
 			joy_in_roll = 0;
 			joy_in_yaw = 0;
+			joy_in_throttle = 0;
+			in_yaw = 0;
 		}else{
 		   joy_in_throttle = joyy_in_throttle;
 		   in_pitch = joy_in_pitch;
@@ -1033,7 +1034,7 @@ public class Solo_Behavior : MonoBehaviour {
 				if(joy_in_roll < 0)
 				Add_spd = Mathf.Clamp(Add_spd * Vector3.Distance(Cable_Cam_Pos_2.position, GPS_hold.position)/2, 0.005f, 0.08f);
 			    else
-				Add_spd = Mathf.Clamp(Add_spd * Vector3.Distance(Cable_Cam_Pos_2.position, GPS_hold.position)/2, 0.01f, 0.08f);  
+				Add_spd = Mathf.Clamp(Add_spd * Vector3.Distance(Cable_Cam_Pos_1.position, GPS_hold.position)/2, 0.01f, 0.08f);  
 			  }
 			  
 				// Example: a 20 m cable, full stick and Add_spd 0.08 advance 0.004 per step, which

@@ -47,7 +47,7 @@ public class Text_Camera : MonoBehaviour {
 	    L_position_h.x = x_h;
 		transform.camera.rect = L_position_h;
 		
-		float y_h =  1.0f - transform.camera.rect.height/2;
+		float y_h =  1.0f - transform.camera.rect.height;
 	    Rect L_position_v = transform.camera.rect;
 		L_position_v.y = y_h;
 		transform.camera.rect = L_position_v;

@@ -154,7 +154,7 @@ public class Tutorial : MonoBehaviour {
 			}
 		}
 		
-		else if(text_Change == 6 || text_Change == 7 || text_Change == 7 ) {
+		else if(text_Change == 6 || text_Change == 7 || text_Change == 8 ) {
 			{
 				ArrowT_LU.gameObject.SetActive(true);
 				ArrowT_LD.gameObject.SetActive(true);

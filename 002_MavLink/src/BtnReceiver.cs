@@ -37,7 +37,7 @@ public class BtnReceiver : MonoBehaviour
         logger = transform.gameObject.GetComponent<Logger>() as Logger;
         status = transform.gameObject.GetComponent<ConnectionStatus>() as ConnectionStatus;
         // The expected sender, checked in DataReceived as RCReceiver does.
-        remoteSender = new IPEndPoint (IPAddress.Any, port);
+        remoteSender = new IPEndPoint (IPAddress.Any, 0);
 
         setup();
     }
@@ -95,9 +95,10 @@ public class BtnReceiver : MonoBehaviour
         }
         catch (Exception e)
         {
-            // OnDestroy closed the client: the pending receive ends here.
+            // A failed receive gives no data, and the receive below is re-armed; once OnDestroy
+            // has closed the client, that fails too and reading ends.
             log("UDP Exception - " + e.Message);
-            return;
+            dataBytes = new Byte[0];
         }
 
         bool isRightHost = (wantedIpEndPoint.Address.Equals(receivedIpEndPoint.Address)) || (wantedIpEndPoint.Address.Equals(IPAddress.Any));

@@ -44,9 +44,8 @@ public class RCReceiver : MonoBehaviour
         //init
         logger = transform.gameObject.GetComponent<Logger>() as Logger;
         status = transform.gameObject.GetComponent<ConnectionStatus>() as ConnectionStatus;
-        // Used as the expected sender: any host is accepted, but the port check in DataReceived
-        // only passes datagrams whose source port equals port (5005 by default).
-        remoteSender = new IPEndPoint (IPAddress.Any, port);
+        // Used as the expected sender: any host and any source port are accepted.
+        remoteSender = new IPEndPoint (IPAddress.Any, 0);
 
         setup();
     }
@@ -127,9 +126,10 @@ public class RCReceiver : MonoBehaviour
         }
         catch (Exception e)
         {
-            // OnDestroy closed the client: the pending receive ends here.
+            // A failed receive gives no data, and the receive below is re-armed; once OnDestroy
+            // has closed the client, that fails too and reading ends.
             log("UDP Exception - " + e.Message);
-            return;
+            dataBytes = new Byte[0];
         }
 
         bool isRightHost = (wantedIpEndPoint.Address.Equals(receivedIpEndPoint.Address)) || (wantedIpEndPoint.Address.Equals(IPAddress.Any));
