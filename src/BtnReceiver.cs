@@ -34,8 +34,8 @@ public class BtnReceiver : MonoBehaviour
     void Start ()
     {
         //init
-        logger = transform.gameObject.GetComponent<Logger>() as Logger;
-        status = transform.gameObject.GetComponent<ConnectionStatus>() as ConnectionStatus;
+        logger = transform.gameObject.GetComponent<Logger>();
+        status = transform.gameObject.GetComponent<ConnectionStatus>();
         // The expected sender, checked in DataReceived as RCReceiver does.
         remoteSender = new IPEndPoint (IPAddress.Any, 0);
 
@@ -85,8 +85,8 @@ public class BtnReceiver : MonoBehaviour
 
         last_signal_time = current_time;
 
-        UdpClient c = (UdpClient)((UdpState)ar.AsyncState).u;
-        IPEndPoint wantedIpEndPoint = (IPEndPoint)((UdpState)ar.AsyncState).e;
+        UdpClient c = ((UdpState)ar.AsyncState).u;
+        IPEndPoint wantedIpEndPoint = ((UdpState)ar.AsyncState).e;
         IPEndPoint receivedIpEndPoint = new IPEndPoint(IPAddress.Any, 0);
         Byte[] dataBytes;
         try

@@ -22,26 +22,26 @@ public class Cam_Zoom : MonoBehaviour
     {
         // Dividing the pixel width by Screen.width leaves 1 / (7 + 0.5 × size_value); size_value 0
         // gives about 0.143 of the width.
-        float num = (float)Screen.width / (7f + ((Size_Value)GUI_size_value.GetComponent(typeof(Size_Value))).size_value * 0.5f) / (float)Screen.width;
-        Rect rect = ((Component)this).camera.rect;
+        float num = Screen.width / (7f + ((Size_Value)GUI_size_value.GetComponent(typeof(Size_Value))).size_value * 0.5f) / Screen.width;
+        Rect rect = camera.rect;
         rect.width = num;
-        ((Component)this).camera.rect = rect;
+        camera.rect = rect;
         // Height uses the same pixel count over screen height, which keeps the view square.
-        float num2 = (float)Screen.width / (7f + ((Size_Value)GUI_size_value.GetComponent(typeof(Size_Value))).size_value * 0.5f) / (float)Screen.height;
-        rect = ((Component)this).camera.rect;
+        float num2 = Screen.width / (7f + ((Size_Value)GUI_size_value.GetComponent(typeof(Size_Value))).size_value * 0.5f) / Screen.height;
+        rect = camera.rect;
         rect.height = num2;
-        ((Component)this).camera.rect = rect;
+        camera.rect = rect;
         // Pins the view to the top edge.
-        float num3 = 1f - ((Component)this).camera.rect.height;
-        rect = ((Component)this).camera.rect;
+        float num3 = 1f - camera.rect.height;
+        rect = camera.rect;
         rect.y = num3;
-        ((Component)this).camera.rect = rect;
+        camera.rect = rect;
         // multi moves the view left by whole view widths, so a positive multi pushes it partly off
         // screen.
-        float num4 = 0f - ((Component)this).camera.rect.width * multi;
-        rect = ((Component)this).camera.rect;
+        float num4 = 0f - camera.rect.width * multi;
+        rect = camera.rect;
         rect.x = num4;
-        ((Component)this).camera.rect = rect;
+        camera.rect = rect;
     }
 
     public virtual void Main()

@@ -18,11 +18,11 @@ public class Camera_Near_Change : MonoBehaviour
         // away; otherwise 0.2.
         if (((Solo_Behavior)solo_vehicle.GetComponent(typeof(Solo_Behavior))).distanceToGround < 0.5f)
         {
-            ((Component)transform).camera.nearClipPlane = 0.02f;
+            transform.camera.nearClipPlane = 0.02f;
         }
         else
         {
-            ((Component)transform).camera.nearClipPlane = 0.2f;
+            transform.camera.nearClipPlane = 0.2f;
         }
     }
 

@@ -24,7 +24,7 @@ public class GUI_Object_Button : MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0))
         {
-            Ray ray = ((Component)this).camera.ScreenPointToRay(Input.mousePosition);
+            Ray ray = camera.ScreenPointToRay(Input.mousePosition);
             RaycastHit hitInfo = default(RaycastHit);
             if (Physics.Raycast(ray, out hitInfo, 100f))
             {
@@ -61,7 +61,7 @@ public class GUI_Object_Button : MonoBehaviour
             // Every touch is tested, so any finger on the sensor can move the switch.
             for (; num < Input.touchCount; num++)
             {
-                Ray ray = ((Component)this).camera.ScreenPointToRay(Input.touches[num].position);
+                Ray ray = camera.ScreenPointToRay(Input.touches[num].position);
                 RaycastHit hitInfo = default(RaycastHit);
                 if (Physics.Raycast(ray, out hitInfo, 100f))
                 {

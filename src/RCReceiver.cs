@@ -42,8 +42,8 @@ public class RCReceiver : MonoBehaviour
     void Start ()
     {
         //init
-        logger = transform.gameObject.GetComponent<Logger>() as Logger;
-        status = transform.gameObject.GetComponent<ConnectionStatus>() as ConnectionStatus;
+        logger = transform.gameObject.GetComponent<Logger>();
+        status = transform.gameObject.GetComponent<ConnectionStatus>();
         // Used as the expected sender: any host and any source port are accepted.
         remoteSender = new IPEndPoint (IPAddress.Any, 0);
 
@@ -115,8 +115,8 @@ public class RCReceiver : MonoBehaviour
         // below.
         last_signal_time = current_time;
 
-        UdpClient c = (UdpClient)((UdpState)ar.AsyncState).u;
-        IPEndPoint wantedIpEndPoint = (IPEndPoint)((UdpState)ar.AsyncState).e;
+        UdpClient c = ((UdpState)ar.AsyncState).u;
+        IPEndPoint wantedIpEndPoint = ((UdpState)ar.AsyncState).e;
         IPEndPoint receivedIpEndPoint = new IPEndPoint(IPAddress.Any, 0);
         // EndReceive fills receivedIpEndPoint with the actual sender.
         Byte[] dataBytes;

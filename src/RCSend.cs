@@ -63,7 +63,7 @@ public class RCSend : MonoBehaviour
         // started.
         GCSIP = new IPEndPoint(IPAddress.Parse(Ip), port);
 
-        logger = transform.gameObject.GetComponent<Logger>() as Logger;
+        logger = transform.gameObject.GetComponent<Logger>();
 
         // Runs until OnDestroy stops it.
         StartCoroutine("send_rc_messages");
@@ -210,7 +210,7 @@ public class RCSend : MonoBehaviour
         // ===== Adding LINK Packet Header - First 56 byte  =====================
         for (int i = 1; i <= 56; i++)
         {
-            sendInfo.Add((byte)0);
+            sendInfo.Add(0);
         }
 
         sendInfo.AddRange(data);             //Adding packat to send
@@ -226,7 +226,7 @@ public class RCSend : MonoBehaviour
 
         List<byte> slipPacket = new List<byte>();
 
-        slipPacket.Add(Convert.ToByte(END));
+        slipPacket.Add(END);
         slipPacket.Add(ARTOO_MAVLINK_ID);    //Adding SLIP Port
 
         foreach (byte d in data)

@@ -11,8 +11,8 @@ namespace MavLink
         {
             // Folds one byte into the running CRC. Bytes must be fed in order, because the result
             // depends on it.
-            var uTmp = (byte)(b ^ (byte)(crc & 0xFF));
-            uTmp = (byte) (uTmp ^ (byte) (uTmp << 4));
+            var uTmp = (byte)(b ^ (crc & 0xFF));
+            uTmp = (byte) (uTmp ^ (uTmp << 4));
             return (ushort) ((crc >> 8) ^ (uTmp << 8) ^ (uTmp << 3) ^ (uTmp >> 4));
         }
 
