@@ -24,20 +24,17 @@ public class Artoo_Camera : MonoBehaviour
         // Width in pixels shrinks as the size setting grows: at 1920 wide and size_value 0, 1920 /
         // 4 = 480 pixels; at size_value 10, 1920 / 5.5 = 349.
         pixel_width = (int)(Screen.width / (4f + ((Size_Value)GUI_size_value.GetComponent(typeof(Size_Value))).size_value * 0.15f));
-        float num = pixel_width / UnityBuiltins.parseFloat(Screen.width);
         Rect rect = transform.camera.rect;
-        rect.width = num;
+        rect.width = pixel_width / UnityBuiltins.parseFloat(Screen.width);
         transform.camera.rect = rect;
         // The same pixel count is divided by screen height so the viewport stays square on screen.
-        float num2 = pixel_width / UnityBuiltins.parseFloat(Screen.height);
         rect = transform.camera.rect;
-        rect.height = num2;
+        rect.height = pixel_width / UnityBuiltins.parseFloat(Screen.height);
         transform.camera.rect = rect;
         // Sits the view against the right edge with a 0.02 gap; offset_move = 2 steps one further
         // view width plus gap to the left.
-        float num3 = 1f - (transform.camera.rect.width + 0.02f) * offset_move;
         rect = transform.camera.rect;
-        rect.x = num3;
+        rect.x = 1f - (transform.camera.rect.width + 0.02f) * offset_move;
         transform.camera.rect = rect;
     }
 

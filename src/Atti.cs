@@ -16,13 +16,11 @@ public class Atti : MonoBehaviour
     {
         // Copies the source pitch, then puts the source roll (z) into this object's yaw (y), so
         // the display turns as the source rolls.
-        float x = Phantom_Atti.eulerAngles.x;
         Vector3 eulerAngles = transform.eulerAngles;
-        eulerAngles.x = x;
+        eulerAngles.x = Phantom_Atti.eulerAngles.x;
         transform.eulerAngles = eulerAngles;
-        float num = Phantom_Atti.eulerAngles.z;
         eulerAngles = transform.eulerAngles;
-        eulerAngles.y = num;
+        eulerAngles.y = Phantom_Atti.eulerAngles.z;
         transform.eulerAngles = eulerAngles;
     }
 

@@ -22,25 +22,21 @@ public class Cam_Zoom : MonoBehaviour
     {
         // Dividing the pixel width by Screen.width leaves 1 / (7 + 0.5 × size_value); size_value 0
         // gives about 0.143 of the width.
-        float num = Screen.width / (7f + ((Size_Value)GUI_size_value.GetComponent(typeof(Size_Value))).size_value * 0.5f) / Screen.width;
         Rect rect = camera.rect;
-        rect.width = num;
+        rect.width = Screen.width / (7f + ((Size_Value)GUI_size_value.GetComponent(typeof(Size_Value))).size_value * 0.5f) / Screen.width;
         camera.rect = rect;
         // Height uses the same pixel count over screen height, which keeps the view square.
-        float num2 = Screen.width / (7f + ((Size_Value)GUI_size_value.GetComponent(typeof(Size_Value))).size_value * 0.5f) / Screen.height;
         rect = camera.rect;
-        rect.height = num2;
+        rect.height = Screen.width / (7f + ((Size_Value)GUI_size_value.GetComponent(typeof(Size_Value))).size_value * 0.5f) / Screen.height;
         camera.rect = rect;
         // Pins the view to the top edge.
-        float num3 = 1f - camera.rect.height;
         rect = camera.rect;
-        rect.y = num3;
+        rect.y = 1f - camera.rect.height;
         camera.rect = rect;
         // multi moves the view left by whole view widths, so a positive multi pushes it partly off
         // screen.
-        float num4 = 0f - camera.rect.width * multi;
         rect = camera.rect;
-        rect.x = num4;
+        rect.x = 0f - camera.rect.width * multi;
         camera.rect = rect;
     }
 

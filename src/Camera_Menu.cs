@@ -21,24 +21,20 @@ public class Camera_Menu : MonoBehaviour
     public virtual void GUI_Size()
     {
         // Width comes to 1 / (10 + 0.5 × size_value) of the screen; size_value 0 gives 0.1.
-        float num = Screen.width / (10f + ((Size_Value)GUI_size_value.GetComponent(typeof(Size_Value))).size_value * 0.5f) / Screen.width;
         Rect rect = camera.rect;
-        rect.width = num;
+        rect.width = Screen.width / (10f + ((Size_Value)GUI_size_value.GetComponent(typeof(Size_Value))).size_value * 0.5f) / Screen.width;
         camera.rect = rect;
         // Same pixel count over screen height, for a square view.
-        float num2 = Screen.width / (10f + ((Size_Value)GUI_size_value.GetComponent(typeof(Size_Value))).size_value * 0.5f) / Screen.height;
         rect = camera.rect;
-        rect.height = num2;
+        rect.height = Screen.width / (10f + ((Size_Value)GUI_size_value.GetComponent(typeof(Size_Value))).size_value * 0.5f) / Screen.height;
         camera.rect = rect;
         // Pins the view to the top.
-        float num3 = 1f - camera.rect.height;
         rect = camera.rect;
-        rect.y = num3;
+        rect.y = 1f - camera.rect.height;
         camera.rect = rect;
         // Places the right edge at 0.78 of the screen width, whatever the size.
-        float num4 = 0.78f - camera.rect.width;
         rect = camera.rect;
-        rect.x = num4;
+        rect.x = 0.78f - camera.rect.width;
         camera.rect = rect;
     }
 

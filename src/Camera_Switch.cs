@@ -24,27 +24,23 @@ public class Camera_Switch : MonoBehaviour
         // is 200 pixels.
         pixel_width = (int)(Screen.width / (5f + ((Size_Value)GUI_size_value.GetComponent(typeof(Size_Value))).size_value * 0.5f));
         // Puts the top edge at 0.9 of the screen height.
-        float num = 0.9f - pixel_width / UnityBuiltins.parseFloat(Screen.height);
         Rect rect = transform.camera.rect;
-        rect.y = num;
+        rect.y = 0.9f - pixel_width / UnityBuiltins.parseFloat(Screen.height);
         transform.camera.rect = rect;
         // Only the right-hand view is moved to the right edge; a left one keeps the x set in the
         // editor.
         if (is_switch_cam_right)
         {
-            float num2 = 1f - pixel_width / UnityBuiltins.parseFloat(Screen.width);
             rect = transform.camera.rect;
-            rect.x = num2;
+            rect.x = 1f - pixel_width / UnityBuiltins.parseFloat(Screen.width);
             transform.camera.rect = rect;
         }
-        float num3 = pixel_width / UnityBuiltins.parseFloat(Screen.width);
         rect = transform.camera.rect;
-        rect.width = num3;
+        rect.width = pixel_width / UnityBuiltins.parseFloat(Screen.width);
         transform.camera.rect = rect;
         // Same pixels over screen height, giving a square view.
-        float num4 = pixel_width / UnityBuiltins.parseFloat(Screen.height);
         rect = transform.camera.rect;
-        rect.height = num4;
+        rect.height = pixel_width / UnityBuiltins.parseFloat(Screen.height);
         transform.camera.rect = rect;
     }
 

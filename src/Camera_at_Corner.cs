@@ -24,21 +24,17 @@ public class Camera_at_Corner : MonoBehaviour
         // screen dimension, so it keeps the screen's aspect.
         if (!cam_active)
         {
-            float num = Screen.width / (3f + ((Size_Value)GUI_size_value.GetComponent(typeof(Size_Value))).size_value * 0.5f) / Screen.width;
             Rect rect = camera.rect;
-            rect.width = num;
+            rect.width = Screen.width / (3f + ((Size_Value)GUI_size_value.GetComponent(typeof(Size_Value))).size_value * 0.5f) / Screen.width;
             camera.rect = rect;
-            float num2 = Screen.height / (3f + ((Size_Value)GUI_size_value.GetComponent(typeof(Size_Value))).size_value * 0.5f) / Screen.height;
             rect = camera.rect;
-            rect.height = num2;
+            rect.height = Screen.height / (3f + ((Size_Value)GUI_size_value.GetComponent(typeof(Size_Value))).size_value * 0.5f) / Screen.height;
             camera.rect = rect;
-            float num3 = 1f - camera.rect.height;
             rect = camera.rect;
-            rect.y = num3;
+            rect.y = 1f - camera.rect.height;
             camera.rect = rect;
-            float num4 = 1f - camera.rect.width;
             rect = camera.rect;
-            rect.x = num4;
+            rect.x = 1f - camera.rect.width;
             camera.rect = rect;
         }
         else
@@ -47,21 +43,17 @@ public class Camera_at_Corner : MonoBehaviour
             // approach slows as it nears the target.
             if (camera.rect.width < 0.99f)
             {
-                float num5 = Mathf.Lerp(camera.rect.width, 1f, Time.deltaTime * 15f);
                 Rect rect2 = camera.rect;
-                rect2.width = num5;
+                rect2.width = Mathf.Lerp(camera.rect.width, 1f, Time.deltaTime * 15f);
                 camera.rect = rect2;
-                float num6 = Mathf.Lerp(camera.rect.height, 1f, Time.deltaTime * 15f);
                 rect2 = camera.rect;
-                rect2.height = num6;
+                rect2.height = Mathf.Lerp(camera.rect.height, 1f, Time.deltaTime * 15f);
                 camera.rect = rect2;
-                float num7 = Mathf.Lerp(camera.rect.x, 0f, Time.deltaTime * 15f);
                 rect2 = camera.rect;
-                rect2.x = num7;
+                rect2.x = Mathf.Lerp(camera.rect.x, 0f, Time.deltaTime * 15f);
                 camera.rect = rect2;
-                float num8 = Mathf.Lerp(camera.rect.y, 0f, Time.deltaTime * 15f);
                 rect2 = camera.rect;
-                rect2.y = num8;
+                rect2.y = Mathf.Lerp(camera.rect.y, 0f, Time.deltaTime * 15f);
                 camera.rect = rect2;
             }
             else

@@ -57,33 +57,32 @@ public class GUI_Object_Button : MonoBehaviour
         }
         if (Input.touchCount > 0)
         {
-            int num = 0;
             // Every touch is tested, so any finger on the sensor can move the switch.
-            for (; num < Input.touchCount; num++)
+            for (int i = 0; i < Input.touchCount; i++)
             {
-                Ray ray = camera.ScreenPointToRay(Input.touches[num].position);
+                Ray ray = camera.ScreenPointToRay(Input.touches[i].position);
                 RaycastHit hitInfo = default(RaycastHit);
                 if (Physics.Raycast(ray, out hitInfo, 100f))
                 {
                     // A drag counts only if it began on the sensor; that start point is the
                     // reference for the later moves.
-                    if (hitInfo.collider.gameObject.name.Equals(touch_sensor_name) && (Input.touches[num].phase == TouchPhase.Began))
+                    if (hitInfo.collider.gameObject.name.Equals(touch_sensor_name) && (Input.touches[i].phase == TouchPhase.Began))
                     {
                         touch_started = true;
-                        t_pos_start = Input.touches[num].position;
+                        t_pos_start = Input.touches[i].position;
                     }
                     // The switch updates only while the finger stays over the sensor.
                     if (touch_started && hitInfo.collider.gameObject.name.Equals(touch_sensor_name))
                     {
                         // Above the start by more than action_move_pixels gives up, below by the
                         // same gives down, anything in between gives centre.
-                        if (Input.touches[num].position.y > (t_pos_start.y + action_move_pixels))
+                        if (Input.touches[i].position.y > (t_pos_start.y + action_move_pixels))
                         {
                             button_pos = 1;
                         }
                         else
                         {
-                            if (Input.touches[num].position.y < (t_pos_start.y - action_move_pixels))
+                            if (Input.touches[i].position.y < (t_pos_start.y - action_move_pixels))
                             {
                                 button_pos = -1;
                             }
@@ -96,7 +95,7 @@ public class GUI_Object_Button : MonoBehaviour
                     }
                 }
                 // Clears the drag when a touch ends or is cancelled, wherever it lifts off.
-                if ((Input.touches[num].phase == TouchPhase.Ended) || (Input.touches[num].phase == TouchPhase.Canceled))
+                if ((Input.touches[i].phase == TouchPhase.Ended) || (Input.touches[i].phase == TouchPhase.Canceled))
                 {
                     touch_started = false;
                 }

@@ -29,14 +29,12 @@ public class radar_Camera : MonoBehaviour
 		transform.camera.rect = rect;
 		// Height uses the same pixel count over screen height, so the viewport stays square in
 		// pixels.
-		float width = pixel_width / UnityBuiltins.parseFloat(Screen.height);
 		rect = transform.camera.rect;
-		rect.height = width;
+		rect.height = pixel_width / UnityBuiltins.parseFloat(Screen.height);
 		transform.camera.rect = rect;
 		// Centres horizontally; must run after the width is set, since it reads the updated rect.
-		float x = 0.5f - transform.camera.rect.width / 2;
 		rect = transform.camera.rect;
-		rect.x = x;
+		rect.x = 0.5f - transform.camera.rect.width / 2;
 		transform.camera.rect = rect;
 	}
 	
