@@ -12,12 +12,12 @@ public class Motor_Rotate : UnityEngine.MonoBehaviour
     {
         float prop_z;
         prop_z = prop_correspondent.localEulerAngles.z;
-        UnityEngine.Vector3 _local_pos;
-        _local_pos = this.transform.localEulerAngles;
+        UnityEngine.Vector3 _local_angles;
+        _local_angles = this.transform.localEulerAngles;
         // Only the z angle is copied, so this part spins with its propeller while keeping its own
         // x and y.
-        _local_pos.z = prop_z;
-        this.transform.localEulerAngles = _local_pos;
+        _local_angles.z = prop_z;
+        this.transform.localEulerAngles = _local_angles;
     }
     public virtual void Main()
     {

@@ -321,13 +321,13 @@ public class RCSend : MonoBehaviour
         };
     }
 
-    public static Msg_gps_raw_int getGPSRawInit(uint millis,
+    public static Msg_gps_raw_int getGPSRawInt(uint time_usec,
         byte fix_type, byte satellites_visible,
         int lat, int lon, int alt, ushort eph, ushort epv, ushort vel, ushort cog)
     {
         return new Msg_gps_raw_int
         {
-            time_usec = millis,
+            time_usec = time_usec,
             fix_type = fix_type,
             satellites_visible = satellites_visible,
             lat = lat,

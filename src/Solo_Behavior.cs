@@ -328,7 +328,7 @@ public class Solo_Behavior : MonoBehaviour {
         // moves longitude, and the result is scaled by 10^7 into integer degrees. For example, z =
         // 111.03 adds 0.001 degrees, which is 10000 in the sent value. The same mapping is
         // repeated for the home point and the global position, so all three must change together.
-        rcSend.gpsRaw = RCSend.getGPSRawInit((uint)(Time.time * 1000000), 3, 19, (int) ((40.69062f + this.transform.position.z / 111030f) * (float) Math.Pow(10, 7)), (int) (-(74.04555f - this.transform.position.x / 85390f) * (float)Math.Pow(10, 7)), (int)(this.transform.position.y * 100), 9999, 0, 0, 0);
+        rcSend.gpsRaw = RCSend.getGPSRawInt((uint)(Time.time * 1000000), 3, 19, (int) ((40.69062f + this.transform.position.z / 111030f) * (float) Math.Pow(10, 7)), (int) (-(74.04555f - this.transform.position.x / 85390f) * (float)Math.Pow(10, 7)), (int)(this.transform.position.y * 100), 9999, 0, 0, 0);
         // Remaining battery percent is 100 - Energy_used/18. At Energy_used = 1800 the level is
         // reloaded, which corresponds to 0 percent.
         rcSend.sysStatus = RCSend.getSysStatus((sbyte) (100 - Energy_used / 18));
@@ -623,15 +623,15 @@ public class Solo_Behavior : MonoBehaviour {
 		}
 		
 		
-		// Despite its name, this holds |vertical velocity|. hor_vel is the horizontal speed, found
-		// by removing it from the total. For example, a velocity of (3, 4, 0) gives 3.
-		float hor_vel_rigidbody;//x&z
-        hor_vel_rigidbody = rigidbody.velocity.y;
-        if(hor_vel_rigidbody < 0 )
+		// This holds |vertical velocity|. hor_vel is the horizontal speed, found by removing it
+		// from the total. For example, a velocity of (3, 4, 0) gives 3.
+		float vert_vel_rigidbody;
+        vert_vel_rigidbody = rigidbody.velocity.y;
+        if(vert_vel_rigidbody < 0 )
         {
-         hor_vel_rigidbody = -hor_vel_rigidbody;
+         vert_vel_rigidbody = -vert_vel_rigidbody;
         }
-        hor_vel = Mathf.Sqrt(rigidbody.velocity.magnitude*rigidbody.velocity.magnitude - hor_vel_rigidbody*hor_vel_rigidbody);
+        hor_vel = Mathf.Sqrt(rigidbody.velocity.magnitude*rigidbody.velocity.magnitude - vert_vel_rigidbody*vert_vel_rigidbody);
 		 
 
 		//CSC operation
@@ -1123,21 +1123,21 @@ public class Solo_Behavior : MonoBehaviour {
 					
 					 angle_move = yaw + angle_move_cal - return_home_angle;
 					
-					float fw_speed = Vector3.Distance(transform.position, home_loc_point.position);
-					float fw_speed_track = pre_home_distance - fw_speed;
+					float home_distance = Vector3.Distance(transform.position, home_loc_point.position);
+					float fw_speed_track = pre_home_distance - home_distance;
 
 					if((going_down == false && transform.position.y > 19) || (going_down == true && transform.position.y > 5))
 					{
 					  //+ means back, -means foward
-					  roll_sim = 0.15f * fw_speed - fw_speed_track * 20  + GetComponent<wind> ().wind_force * 0.8f;
+					  roll_sim = 0.15f * home_distance - fw_speed_track * 20  + GetComponent<wind> ().wind_force * 0.8f;
 					}
 
 				    // Within 3 m of home, the descent starts at once above 21 m. Below 21 m it
 				    // waits 15 s first.
-				    if(fw_speed < 3 && transform.position.y > 21)
+				    if(home_distance < 3 && transform.position.y > 21)
 				    {
 					   going_down = true;
-				    }else if(fw_speed < 3 && transform.position.y < 21)
+				    }else if(home_distance < 3 && transform.position.y < 21)
 				    {
 					  going_down = false;
 					  if(once_going_down == false)
@@ -1154,7 +1154,7 @@ public class Solo_Behavior : MonoBehaviour {
 				    }
 
 
-					pre_home_distance = fw_speed;
+					pre_home_distance = home_distance;
 					pre_return_D = fw_speed_track;
 					
 					

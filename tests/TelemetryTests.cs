@@ -40,7 +40,7 @@ public class TelemetryTests
         var messages = new (MavlinkMessage message, int length, int id, byte crc_extra)[]
         {
             (RCSend.getSysStatus(50), 31, 1, 124),
-            (RCSend.getGPSRawInit(1, 3, 19, 2, 3, 4, 9999, 0, 0, 0), 30, 24, 24),
+            (RCSend.getGPSRawInt(1, 3, 19, 2, 3, 4, 9999, 0, 0, 0), 30, 24, 24),
             (RCSend.getGlobalPositionInt(1, 2, 3, 4, 5, 6, 7, 8, 9), 28, 33, 104),
             (RCSend.getmissionItem(0, 16, 1, 0, 0, 0, 0, 0, 0, 1, 1, 40.7f, -74f, 0), 37, 39, 254),
             (RCSend.getVFRHud(1, 2, 3, 4, 5, 6), 20, 74, 20),
