@@ -13,9 +13,9 @@ public class wind : MonoBehaviour
 		wind_direction = 45;
 		// Unit vector in the horizontal plane; 45 degrees gives equal X and Z parts.
 		wind_vector = new Vector3(
-											Mathf.Sin(0.017453292f * wind_direction),
+											Mathf.Sin(Mathf.Deg2Rad * wind_direction),
 											0,
-											Mathf.Cos(0.017453292f * wind_direction));
+											Mathf.Cos(Mathf.Deg2Rad * wind_direction));
 	}
 	
 	public virtual void FixedUpdate()
