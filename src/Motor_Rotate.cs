@@ -10,13 +10,11 @@ public class Motor_Rotate : UnityEngine.MonoBehaviour
     }
     public virtual void Update()
     {
-        float prop_z;
-        prop_z = prop_correspondent.localEulerAngles.z;
         UnityEngine.Vector3 _local_angles;
         _local_angles = this.transform.localEulerAngles;
         // Only the z angle is copied, so this part spins with its propeller while keeping its own
         // x and y.
-        _local_angles.z = prop_z;
+        _local_angles.z = prop_correspondent.localEulerAngles.z;
         this.transform.localEulerAngles = _local_angles;
     }
     public virtual void Main()

@@ -344,24 +344,20 @@ public class Solo_Behavior : MonoBehaviour {
 		smart_mode = 1;
 
         // move objects
-        float joy_ang_spee_LV = -joyy_in_throttle_v * 30;
         Vector3 joy_ang_LV = joy_LV.localEulerAngles;
-        joy_ang_LV.x = joy_ang_spee_LV;
+        joy_ang_LV.x = -joyy_in_throttle_v * 30;
         joy_LV.localEulerAngles = joy_ang_LV;
         
-        float joy_ang_spee_LH = -joy_in_yaw_v * 30;
         Vector3 joy_ang_LH = joy_LH.localEulerAngles;
-        joy_ang_LH.y = joy_ang_spee_LH;
+        joy_ang_LH.y = -joy_in_yaw_v * 30;
         joy_LH.localEulerAngles = joy_ang_LH;
         
-        float joy_ang_spee_RV = -joy_in_pitch_v * 30;
         Vector3 joy_ang_RV = joy_RV.localEulerAngles;
-        joy_ang_RV.x = joy_ang_spee_RV;
+        joy_ang_RV.x = -joy_in_pitch_v * 30;
         joy_RV.localEulerAngles = joy_ang_RV;
         
-        float joy_ang_spee_RH = joy_in_roll_v * 30;
         Vector3 joy_ang_RH = joy_RH.localEulerAngles;
-        joy_ang_RH.y = joy_ang_spee_RH;
+        joy_ang_RH.y = joy_in_roll_v * 30;
         joy_RH.localEulerAngles = joy_ang_RH;
         
         
@@ -592,11 +588,9 @@ public class Solo_Behavior : MonoBehaviour {
 		
 		// GPS_hold copies the craft's heading each step. Only its position acts as the hold
 		// target.
-		float target_yaw_value;
-		target_yaw_value = transform.eulerAngles.y;
 		Vector3 target_euler;
 		target_euler = GPS_hold.eulerAngles;
-		target_euler.y = target_yaw_value;
+		target_euler.y = transform.eulerAngles.y;
 		GPS_hold.eulerAngles = target_euler;
 		
 		
@@ -682,11 +676,9 @@ public class Solo_Behavior : MonoBehaviour {
 		
 		// The home point follows the craft's altitude, so the home distance used in return-home is
 		// horizontal only.
-		float home_value_y;
-	    home_value_y = transform.position.y;
 		Vector3 home_value;
 		home_value = home_loc_point.position;
-		home_value.y = home_value_y;
+		home_value.y = transform.position.y;
 		home_loc_point.position = home_value;
 		// Home turns to face the craft: return-home steers by its heading.
 		Vector3 home_to_craft = transform.position - home_loc_point.position;
@@ -949,11 +941,9 @@ public class Solo_Behavior : MonoBehaviour {
 				Lon_diff = transform.position.x - GPS_hold.position.x;
 		        Lat_diff = transform.position.z - GPS_hold.position.z;
 				
-				float target_hold_y;
-                target_hold_y = transform.position.y;
                 Vector3 target_hold;
                 target_hold = GPS_hold.position;
-                target_hold.y = target_hold_y;
+                target_hold.y = transform.position.y;
                 GPS_hold.position = target_hold;
 				
 		        gps_err_roll_old = gps_err_roll;
@@ -1515,11 +1505,9 @@ public class Solo_Behavior : MonoBehaviour {
 			underwater.gameObject.SetActive(true);
 			text_print();
 			
-			int target_seawater_z;
-		    target_seawater_z = 180;
 		    Vector3 target_seawater;
 		    target_seawater = seawater.transform.eulerAngles;
-		    target_seawater.z = target_seawater_z;
+		    target_seawater.z = 180;
 		    seawater.transform.eulerAngles = target_seawater;
 		}
 		

@@ -19,19 +19,16 @@ public class Sun_Flare_Follow : MonoBehaviour {
 			//rotational sycn... otherwise problems will be cause in making this object look like its
 			//part of the main group
 
-		float T_L = quad.position.x;												
 		Vector3 T_LL = transform.position;
-		T_LL.x = T_L;
+		T_LL.x = quad.position.x;
 		transform.position = T_LL;	
 				
-				float T_R = quad.position.y +40;											
 				Vector3 T_RR = transform.position;
-				T_RR.y = T_R;
+				T_RR.y = quad.position.y +40;
 				transform.position = T_RR;
 		
-				float T_U = quad.position.z +100;										
 				Vector3 T_UU = transform.position;
-				T_UU.z = T_U;
+				T_UU.z = quad.position.z +100;
 				transform.position = T_UU;
 				
 					}

@@ -68,7 +68,6 @@ public class Tutorial : MonoBehaviour {
 	
 	public virtual void  LateUpdate (){
 
-		var shown = true;
 		
 	// The blinking Fly prompt only shows on step 0, and only while both the sticks and the button
 	// report a connection.
@@ -82,7 +81,7 @@ public class Tutorial : MonoBehaviour {
 			// on and off every 0.5 s.
 			if(!time_Flicker) {
 				Flicker_time = Time.time;
-				if(FlY_Button.gameObject.activeSelf == shown)
+				if(FlY_Button.gameObject.activeSelf)
 					FlY_Button.gameObject.SetActive(false);
 				else FlY_Button.gameObject.SetActive(true);
 

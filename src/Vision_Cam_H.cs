@@ -15,28 +15,24 @@ public class Vision_Cam_H : MonoBehaviour {
 		
 		// In FPV the pitch is held at zero.
 		if(Cam_FPV) {
-		    var zero_x = 0;
 			Vector3 current = transform.localEulerAngles;
-			current.x = zero_x;
+			current.x = 0;
 			transform.localEulerAngles = current;		
 		}		
 
 		else if(Phantom.transform.localEulerAngles.z > 315 || Phantom.transform.localEulerAngles.z < 45 ) {						
-			float L_K = -Phantom.transform.localEulerAngles.z;
 			Vector3 current_K = transform.localEulerAngles;
-			current_K.x = L_K;
+			current_K.x = -Phantom.transform.localEulerAngles.z;
 			transform.localEulerAngles = current_K;					
 		}				
         //cam tilt offset by Phantom's angle
 		
-		var zero_y = 0;
 		Vector3 current_Y = transform.localEulerAngles;
-		current_Y.y = zero_y;		
+		current_Y.y = 0;		
 		transform.localEulerAngles = current_Y;
 		
-		var zero_z = 0;
 		Vector3 current_R = transform.localEulerAngles;
-		current_R.z = zero_z;		
+		current_R.z = 0;		
 		transform.localEulerAngles = current_R;
 		
 

@@ -44,15 +44,13 @@ public class Vision_Cam_V : MonoBehaviour {
 			current.y =  tilt;		
 			transform.localEulerAngles = current;		
 			
-		    var zero_x = 0;
 			Vector3 current_X = transform.localEulerAngles;
-			current_X.x = zero_x;		
+			current_X.x = 0;		
 			transform.localEulerAngles = current_X;
 			
 
-		    var zero_z = 0;
 			Vector3 current_Z = transform.localEulerAngles;
-			current_Z.z = zero_z;		
+			current_Z.z = 0;		
 			transform.localEulerAngles = current_Z;
 			
         }   
